@@ -1,0 +1,8 @@
+namespace Garlarel.SubLinker.Patcher.ViewModels
+{
+    using GalaSoft.MvvmLight;
+
+    internal class ComponentViewModel : ViewModelBase
+    {
+    }
+}
