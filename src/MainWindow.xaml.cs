@@ -1,0 +1,16 @@
+namespace Garlarel.SubLinker.Patcher
+{
+    using System.Windows;
+
+    public partial class MainWindow : Window
+    {
+        #region Constructors
+
+        public MainWindow()
+        {
+            this.InitializeComponent();
+        }
+
+        #endregion
+    }
+}
