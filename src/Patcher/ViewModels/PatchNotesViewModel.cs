@@ -76,16 +76,14 @@ namespace Garlarel.SubLinker.Patcher.ViewModels
                 {
                     if (pi.Features.Count > 0)
                     {
-                        var newFeatures = this.GetInfoItem("Nowe funkcjonalności", pi.Features, exp);
-                        header.Items.Add(newFeatures);
+                        header.Items.Add(this.GetInfoItem("Nowe funkcjonalności", pi.Features, exp));
                     }
                 }
                 if (pi.Bugs != null)
                 {
                     if (pi.Bugs.Count > 0)
                     {
-                        var newFeatures = this.GetInfoItem("Poprawki błędów", pi.Bugs, exp);
-                        header.Items.Add(newFeatures);
+                        header.Items.Add(this.GetInfoItem("Poprawki błędów", pi.Bugs, exp));
                     }
                 }
                 this.list.Add(header);
@@ -95,8 +93,8 @@ namespace Garlarel.SubLinker.Patcher.ViewModels
 
         private object GetInfoItem(string title, List<Info> items, bool isExpanded)
         {
-            var newFeatures = new TreeViewItem { Header = $"{title} [{items.Count}]", IsExpanded = isExpanded };
-            newFeatures.FontSize = 18;
+            var infoItem = new TreeViewItem { Header = $"{title} [{items.Count}]", IsExpanded = isExpanded };
+            infoItem.FontSize = 18;
             foreach (var item in items)
             {
                 object item_header;
@@ -106,7 +104,7 @@ namespace Garlarel.SubLinker.Patcher.ViewModels
                 }
                 else
                 {
-                    var stackPane = new StackPanel()
+                    item_header = new StackPanel()
                     {
                         Orientation = Orientation.Horizontal,
                         Children =
@@ -116,13 +114,12 @@ namespace Garlarel.SubLinker.Patcher.ViewModels
                             new TextBlock{Text = "]"}
                         }
                     };
-                    item_header = stackPane;
                 }
                 var item_TVI = new TreeViewItem { Header = item_header, IsExpanded = isExpanded };
                 item_TVI.FontSize = 14;
-                newFeatures.Items.Add(item_TVI);
+                infoItem.Items.Add(item_TVI);
             }
-            return newFeatures;
+            return infoItem;
         }
         private UIElement CreateHyperlinkTextBlock(Info item)
         {
