@@ -7,7 +7,7 @@ namespace Garlarel.SubLinker.Patcher.Models
     internal class SettingsClass
     {
 
-        #region ctros
+        #region Constructors
         public SettingsClass()
         {
             this.ReadSetting();
@@ -79,31 +79,31 @@ namespace Garlarel.SubLinker.Patcher.Models
             if (obj == null)
             {
                 return false;
-            };
+            }
             if (obj is bool)
             {
                 return (bool)obj;
             }
             if (obj is bool?)
             {
-                var oub = obj as bool?;
-                if (oub.HasValue)
+                var nullableBool = obj as bool?;
+                if (nullableBool.HasValue)
                 {
-                    return oub.Value;
+                    return nullableBool.Value;
                 }
             }
             if (obj is string)
             {
-                var oss = obj as string;
-                if (string.IsNullOrWhiteSpace(oss))
+                var text = obj as string;
+                if (string.IsNullOrWhiteSpace(text))
                 {
                     return false;
                 }
-                if (string.Compare(oss, "false", true) == 0)
+                if (string.Compare(text, "false", true) == 0)
                 {
                     return false;
                 }
-                if (string.Compare(oss, "true", true) == 0)
+                if (string.Compare(text, "true", true) == 0)
                 {
                     return true;
                 }
